@@ -1,0 +1,78 @@
+using UnityEngine;
+
+public class GlobalTimer : MonoBehaviour
+{
+	/// <summary>
+	/// Value that RestoreTimeScale returns to. SetTimeScaleWithOutSave leaves it unchanged, so a
+	/// temporary scale can be undone.
+	/// </summary>
+	static float recentTimeScale = 1f;
+	/// <summary>
+	/// Indexed by (int)TimerID and sized 3, so TimerID values must stay within 0 to 2.
+	/// </summary>
+	static bool[] timerIsOn = new bool[3];
+	static float[] adStartTime = new float[3];
+	static int[] remainSecond = new int[3];
+
+
+	public static void SetTimeScale(float scale)
+	{
+		Time.timeScale = scale;
+		recentTimeScale = scale;
+	}
+	public static void SetTimeScaleWithOutSave(float scale)
+	{
+		Time.timeScale = scale;
+	}
+	public static void RestoreTimeScale()
+	{
+		Time.timeScale = recentTimeScale;
+	}
+
+	public static bool IsTimerOn (TimerID id)
+	{
+		return timerIsOn [(int)id];
+	}
+	public static void AdTimerStart (TimerID id, int remainSecond_)
+	{
+		timerIsOn [(int)id] = true;
+		remainSecond [(int)id] = remainSecond_;
+		adStartTime [(int)id] = Time.unscaledTime;
+	}
+	public static int GetCurrentRemainSecond (TimerID id)
+	{
+		// Elapsed time is cut to whole seconds and the start is reset. For example, 2.7 s elapsed
+		// subtracts 2.
+		remainSecond [(int)id] -= (int)(Time.unscaledTime - adStartTime [(int)id]);
+		if (remainSecond [(int)id] <= 0) {
+			timerIsOn [(int)id] = false;
+		}
+		adStartTime [(int)id] = Time.unscaledTime;
+		return remainSecond [(int)id];
+	}
+	public static void TimerOff (TimerID id)
+	{
+		timerIsOn [(int)id] = false;
+		remainSecond [(int)id] = 0;
+		adStartTime [(int)id] = Time.unscaledTime;
+	}
+
+	public static void LoadAll ()
+	{
+		for (int i = 0; i < 3; ++i) {
+			timerIsOn [i] = PlayerPrefs.GetInt ("tio" + i, 0) == 1 ? true : false;
+			// Time.unscaledTime counts from launch, so a loaded timer counts only time spent in
+			// this run.
+			adStartTime [i] = 0f;
+			remainSecond [i] = PlayerPrefs.GetInt ("trs" + i, 0);
+		}
+	}
+	public static void SaveAll ()
+	{
+		for (int i = 0; i < 3; ++i) {
+			PlayerPrefs.SetInt ("tio" + i, timerIsOn [i] ? 1 : 0);
+			remainSecond [i] -= (int)(Time.unscaledTime - adStartTime [i]);
+			PlayerPrefs.SetInt ("trs" + i, remainSecond [i]);
+		}
+	}
+}
