@@ -12,14 +12,12 @@ public class OptionPanel : HidablePanel
 	public Text txt_VibOnOff;
 	public Text txt_Language;
 
-	/// <summary>
-	/// Vibration state is not refreshed here, so its label shows whatever it was last set to.
-	/// </summary>
 	public override void Show ()
 	{
 		base.Show ();
 		RefreshBgm();
 		RefreshSfx();
+		RefreshVibrate();
 		
 		if (PlayerData.Language == LanguageType.English) {
 			txt_Language.text = "English";

@@ -110,6 +110,9 @@ public class ShootingGameManager : MonoBehaviour
         bossRageParticle.Stop();
         SetLanguage();
         InitGame();
+
+        /* Android Back Button */
+        StartCoroutine(AndroidInputRoutine());
     }
 
     public void InitGame()

@@ -43,39 +43,39 @@ public class ThemeInfo : MonoBehaviour
 	void InitColor()
 	{
 		// Transparent Color (TYPE1)
-		transparentColorType1[(int)(BackGroundTheme.Moon)] = new Color(0.5f, 0.5f, 0.0f, 0.6f);
-		transparentColorType1[(int)(BackGroundTheme.Sea)] = new Color(0.7f, 0.4f, 0.0f, 0.6f);
-		transparentColorType1[(int)(BackGroundTheme.Blue)] = new Color(0.0f, 0.2f, 1.0f, 0.6f);
+		transparentColorType1[(int)(BackGroundTheme.Forest)] = new Color(0.5f, 0.5f, 0.0f, 0.6f);
+		transparentColorType1[(int)(BackGroundTheme.Desert)] = new Color(0.7f, 0.4f, 0.0f, 0.6f);
+		transparentColorType1[(int)(BackGroundTheme.Winter)] = new Color(0.0f, 0.2f, 1.0f, 0.6f);
 		transparentColorType1[(int)(BackGroundTheme.Jungle)] = new Color(0.0f, 0.4f, 0.0f, 0.6f);
 		
 		// Transparent Color (TYPE2)
-		transparentColorType2[(int)(BackGroundTheme.Moon)] = new Color(0.5f, 0.0f, 0.0f, 0.6f);
-		transparentColorType2[(int)(BackGroundTheme.Sea)] = new Color(0.0f, 0.25f, 0.0f, 0.6f);
-		transparentColorType2[(int)(BackGroundTheme.Blue)] = new Color(0.5f, 0.0f, 1.0f, 0.6f);
+		transparentColorType2[(int)(BackGroundTheme.Forest)] = new Color(0.5f, 0.0f, 0.0f, 0.6f);
+		transparentColorType2[(int)(BackGroundTheme.Desert)] = new Color(0.0f, 0.25f, 0.0f, 0.6f);
+		transparentColorType2[(int)(BackGroundTheme.Winter)] = new Color(0.5f, 0.0f, 1.0f, 0.6f);
 		transparentColorType2[(int)(BackGroundTheme.Jungle)] = new Color(0.4f, 0.4f, 0.0f, 0.6f);
 		
 		// OpacityColor
-		opacityColor[(int)(BackGroundTheme.Moon)] = new Color(0.6f, 0.3f, 0.2f, 1.0f);
-		opacityColor[(int)(BackGroundTheme.Sea)] = new Color(1.0f, 0.71f, 0.35f, 1.0f);
-		opacityColor[(int)(BackGroundTheme.Blue)] = new Color(0.0f, 0.35f, 0.7f, 1.0f);
+		opacityColor[(int)(BackGroundTheme.Forest)] = new Color(0.6f, 0.3f, 0.2f, 1.0f);
+		opacityColor[(int)(BackGroundTheme.Desert)] = new Color(1.0f, 0.71f, 0.35f, 1.0f);
+		opacityColor[(int)(BackGroundTheme.Winter)] = new Color(0.0f, 0.35f, 0.7f, 1.0f);
 		opacityColor[(int)(BackGroundTheme.Jungle)] = new Color(0.53f, 0.61f, 0.0f, 1.0f);
 		
 		// HP Color
-		hpColor[(int)(BackGroundTheme.Moon)] = new Color(0.0f, 0.0f, 0.0f, 1.0f);
-		hpColor[(int)(BackGroundTheme.Sea)] = new Color(0.25f, 1.0f, 0.0f, 1.0f);
-		hpColor[(int)(BackGroundTheme.Blue)] = new Color(0.1f, 0.35f, 1.0f, 1.0f);
+		hpColor[(int)(BackGroundTheme.Forest)] = new Color(0.0f, 0.0f, 0.0f, 1.0f);
+		hpColor[(int)(BackGroundTheme.Desert)] = new Color(0.25f, 1.0f, 0.0f, 1.0f);
+		hpColor[(int)(BackGroundTheme.Winter)] = new Color(0.1f, 0.35f, 1.0f, 1.0f);
 		hpColor[(int)(BackGroundTheme.Jungle)] = new Color(0.2f, 0.3f, 0.0f, 1.0f);
 		
 		// Pause Button Color
-		pauseButtonColor[(int)(BackGroundTheme.Moon)] = new Color(1.0f, 0.35f, 0.3f, 1.0f);
-		pauseButtonColor[(int)(BackGroundTheme.Sea)] = new Color(0.1f, 0.3f, 0.0f, 1.0f);
-		pauseButtonColor[(int)(BackGroundTheme.Blue)] = new Color(0.0f, 0.35f, 1.0f, 1.0f);
+		pauseButtonColor[(int)(BackGroundTheme.Forest)] = new Color(1.0f, 0.35f, 0.3f, 1.0f);
+		pauseButtonColor[(int)(BackGroundTheme.Desert)] = new Color(0.1f, 0.3f, 0.0f, 1.0f);
+		pauseButtonColor[(int)(BackGroundTheme.Winter)] = new Color(0.0f, 0.35f, 1.0f, 1.0f);
 		pauseButtonColor[(int)(BackGroundTheme.Jungle)] = new Color(0.2f, 0.3f, 0.0f, 1.0f);
 
 		// Select Button Color
-		selectButtonColor[(int)(BackGroundTheme.Moon)] = new Color(0.9f, 0.6f, 0.3f, 0.5f);
-		selectButtonColor[(int)(BackGroundTheme.Sea)] = new Color(0.7f, 0.8f, 0.5f, 0.5f);
-		selectButtonColor[(int)(BackGroundTheme.Blue)] = new Color(0.2f, 0.7f, 0.9f, 0.5f);
+		selectButtonColor[(int)(BackGroundTheme.Forest)] = new Color(0.9f, 0.6f, 0.3f, 0.5f);
+		selectButtonColor[(int)(BackGroundTheme.Desert)] = new Color(0.7f, 0.8f, 0.5f, 0.5f);
+		selectButtonColor[(int)(BackGroundTheme.Winter)] = new Color(0.2f, 0.7f, 0.9f, 0.5f);
 		selectButtonColor[(int)(BackGroundTheme.Jungle)] = new Color(0.4f, 0.3f, 0.0f, 0.5f);
 	}
 
