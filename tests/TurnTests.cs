@@ -120,27 +120,31 @@ public class ProgressTests
 
 public class MovingBlockTests
 {
-	static float X(Game game, string block) { return game.Part(block, "UnityEngine.Transform").position.x; }
+	/// <summary>Where the stage's moving block is at each of the match's first seconds.</summary>
+	static float[] Path(int seed, string movement)
+	{
+		Game game = new Game(Game.Prefs("tuto=1"), seed: seed);
+		game.Do("tap 1Player\ntap Difficulty0\ntap Select1P");
+		Assert.Equal(movement, game.Part("UnbreakableMoving", "BlockMovement").movementType.ToString());
+		float[] x = new float[5];
+		for (int i = 0; i < x.Length; i++) {
+			game.Do(i == 0 ? "wait 1" : "wait 2");
+			x[i] = game.Part("UnbreakableMoving", "UnityEngine.Transform").position.x;
+		}
+		return x;
+	}
 
 	[Fact]
 	public void MovingBlocksLoopAroundTheirPointsOrGoBackAndForth()
 	{
-		Game game = new Game(Game.Prefs("tuto=1"));
-		game.Do("tap 1Player\ntap Difficulty0\ntap Select1P\nwait 1");
-		Assert.Equal(0f, X(game, "UnbreakableLoop"), 1);
-		Assert.Equal(1f, X(game, "UnbreakablePingPong"), 1);
-		game.Do("wait 2");
-		Assert.Equal(1f, X(game, "UnbreakableLoop"), 1);
-		Assert.Equal(0f, X(game, "UnbreakablePingPong"), 1);
-		game.Do("wait 2");
-		Assert.Equal(0f, X(game, "UnbreakableLoop"), 1);
-		Assert.Equal(-1f, X(game, "UnbreakablePingPong"), 1);
-		game.Do("wait 2");
-		Assert.Equal(-1f, X(game, "UnbreakableLoop"), 1);
-		Assert.Equal(1f, X(game, "UnbreakablePingPong"), 1);
-		game.Do("wait 2");
-		Assert.Equal(0f, X(game, "UnbreakableLoop"), 1);
-		Assert.Equal(1f, X(game, "UnbreakablePingPong"), 1);
+		float[] loop = Path(1, "Loop");
+		float[] pingPong = Path(3, "PingPong");
+		float[] loopExpected = { 0f, 1f, 0f, -1f, 0f };
+		float[] pingPongExpected = { 1f, 0f, -1f, 1f, 1f };
+		for (int i = 0; i < loop.Length; i++) {
+			Assert.Equal(loopExpected[i], loop[i], 1);
+			Assert.Equal(pingPongExpected[i], pingPong[i], 1);
+		}
 	}
 }
 

@@ -379,7 +379,8 @@ public static class Scenes
 	}
 
 	/// <summary>A stage layout: item blocks on both sides, mirrored, and breakable, unbreakable,
-	/// random and moving blocks in the middle. Layout 1 stands a little higher than layout 0.</summary>
+	/// random and moving blocks in the middle. Layout 0's moving block loops, layout 1's goes back
+	/// and forth.</summary>
 	static GameObject Layout(int index)
 	{
 		GameObject go = World("Stage" + index, null, 0f, index * 0.5f);
@@ -400,17 +401,19 @@ public static class Scenes
 			stage.randomBlocks[i] = Block<BreakableBlock>("RandomBreakable" + i, go, i - 1f, 0f).gameObject;
 			stage.transparentType2[i] = stage.randomBlocks[i].GetComponent<SpriteRenderer>();
 		}
-		BlockMovement loop = Block<UnbreakableBlock>("UnbreakableLoop", go, 0f, 2f).gameObject.AddComponent<BlockMovement>();
-		loop.movementType = MovementType.Loop;
-		loop.vertices = new Vector3[] { new Vector3(-1f, 2f), new Vector3(1f, 2f), new Vector3(1f, 3f), new Vector3(-1f, 3f) };
-		BlockMovement pingPong = Block<UnbreakableBlock>("UnbreakablePingPong", go, 0f, 4f).gameObject.AddComponent<BlockMovement>();
-		pingPong.movementType = MovementType.PingPong;
-		pingPong.vertices = new Vector3[] { new Vector3(-2f, 4f), new Vector3(0f, 4f), new Vector3(2f, 4f) };
-		pingPong.startIndex = 1;
+		BlockMovement moving = Block<UnbreakableBlock>("UnbreakableMoving", go, 0f, 2f).gameObject.AddComponent<BlockMovement>();
+		if (index == 0) {
+			moving.movementType = MovementType.Loop;
+			moving.vertices = new Vector3[] { new Vector3(-1f, 2f), new Vector3(1f, 2f), new Vector3(1f, 3f), new Vector3(-1f, 3f) };
+		} else {
+			moving.movementType = MovementType.PingPong;
+			moving.vertices = new Vector3[] { new Vector3(-2f, 4f), new Vector3(0f, 4f), new Vector3(2f, 4f) };
+			moving.startIndex = 1;
+		}
 		stage.opacityType = new SpriteRenderer[] {
 			Block<UnbreakableBlock>("Unbreakable0", go, 0f, -3f).GetComponent<SpriteRenderer>(),
 			Block<UnbreakableBlock>("Unbreakable1", go, 0f, -2f).GetComponent<SpriteRenderer>(),
-			loop.GetComponent<SpriteRenderer>(), pingPong.GetComponent<SpriteRenderer>()
+			moving.GetComponent<SpriteRenderer>()
 		};
 		return Prefab(go);
 	}
