@@ -51,6 +51,7 @@ public class TwoPlayerTests
 		Assert.Contains("object Block (-5, -1.5)", screen);
 		Assert.Contains("button " + item + " (can't tap)", screen);
 		Assert.Equal("(580, 280)", game.Part(item, "UnityEngine.RectTransform").anchoredPosition.ToString());
+		Assert.Contains("button " + item + "\n", game.Do("drag 400 300 300 200\nwait 1\nhit Ground\nwait 1.2\nshow"));
 	}
 }
 

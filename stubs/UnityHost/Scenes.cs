@@ -291,8 +291,13 @@ public static class Scenes
 			game.prefabItemUIs[i] = Prefab(ui);
 		}
 		game.img_Pause = Tap("Pause", canvas, game, "OnClickPause").GetComponent<Image>();
-		game.leftBlocker = Cover("LeftBlocker", canvas, false);
-		game.rightBlocker = Cover("RightBlocker", canvas, false);
+		// Each blocker shades the idle player's half of the screen.
+		game.leftBlocker = Ui("LeftBlocker", canvas);
+		game.leftBlocker.AddComponent<Image>();
+		game.leftBlocker.SetActive(false);
+		game.rightBlocker = Ui("RightBlocker", canvas);
+		game.rightBlocker.AddComponent<Image>();
+		game.rightBlocker.SetActive(false);
 		game.leftMsg = Ui("LeftMsg", canvas);
 		game.txt_LeftMsg = Label("LeftMsgText", game.leftMsg.transform);
 		game.leftMsg.SetActive(false);
