@@ -12,13 +12,11 @@ namespace UnityEngine
 	{
 		public static float timeScale = 1f;
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
 		public static float unscaledTime { get; private set; }
 
 		internal static void Advance(float unscaled)
 		{
-			unscaledDeltaTime = unscaled;
 			unscaledTime += unscaled;
 			deltaTime = unscaled * timeScale;
 			time += deltaTime;
@@ -42,7 +40,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue)
 		{
 			return values.TryGetValue(key, out int v) ? v : defaultValue;
