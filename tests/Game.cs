@@ -96,4 +96,13 @@ public sealed class Game
 	}
 
 	public int Gold { get { return Get("PlayerData", "Gold"); } }
+
+	/// <summary>The item blocks of one side ("ItemL" or "ItemR"), indexed by the item each holds.</summary>
+	public string[] ItemBlocks(string side)
+	{
+		string[] blocks = new string[5];
+		for (int i = 0; i < 5; i++)
+			blocks[(int)Part(side + i, "ItemBlock").containingItemType] = side + i;
+		return blocks;
+	}
 }

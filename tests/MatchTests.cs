@@ -63,21 +63,12 @@ public class ItemTests
 		game.Do("hit Ground\nwait 1.2\n" + Game.AiMisses);
 	}
 
-	/// <summary>The right-hand item blocks by the item each holds.</summary>
-	static string[] Slots(Game game)
-	{
-		string[] slots = new string[5];
-		for (int i = 0; i < 5; i++)
-			slots[(int)game.Part("ItemR" + i, "ItemBlock").containingItemType] = "ItemR" + i;
-		return slots;
-	}
-
 	[Fact]
 	public void EachItemIsPickedUpAndUsed()
 	{
 		Game game = new Game(Game.Prefs("tuto=1"), seed: 4);
 		game.Do("tap 1Player\ntap Difficulty0\ntap Select1P\nwait 2.1");
-		string[] slots = Slots(game);
+		string[] slots = game.ItemBlocks("ItemR");
 		PickUp(game, slots[0], slots[4]);
 		PickUp(game, slots[1], slots[3]);
 		Assert.Contains("button UI0\nbutton UI4\nbutton UI1\nbutton UI3\n", game.Show());
@@ -108,7 +99,7 @@ public class ItemTests
 	{
 		Game game = new Game(Game.Prefs("tuto=1"), seed: 4);
 		game.Do("tap 1Player\ntap Difficulty0\ntap Select1P\nwait 2.1");
-		PickUp(game, Slots(game)[2]);
+		PickUp(game, game.ItemBlocks("ItemR")[2]);
 		for (int i = 0; i < 2; i++)
 			game.Do("drag 400 300 300 200\nwait 1\nhit Ground\nwait 1.2\nwait 1.5\nhit LeftCharacter -6 -2.5\nwait 1.2");
 		// The second of those AI shots is the free Boom of its third turn.

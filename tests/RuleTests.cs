@@ -67,9 +67,7 @@ public class ItemRuleTests
 	{
 		Game game = new Game(Game.Prefs("tuto=1"), seed: 4);
 		game.Do("tap 1Player\ntap Difficulty0\ntap Select1P\nwait 2.1\ndrag 400 300 300 200\nwait 1");
-		string[] slots = new string[5];
-		for (int i = 0; i < 5; i++)
-			slots[(int)game.Part("ItemR" + i, "ItemBlock").containingItemType] = "ItemR" + i;
+		string[] slots = game.ItemBlocks("ItemR");
 		game.Do("hit " + slots[0] + "\nhit " + slots[3] + "\nhit " + slots[4] + "\nwait 1.2\n" + Game.AiMisses);
 		Assert.Equal("(-580, 280)", game.Part("UI0", "UnityEngine.RectTransform").anchoredPosition.ToString());
 		Assert.Equal("(-500, 280)", game.Part("UI3", "UnityEngine.RectTransform").anchoredPosition.ToString());

@@ -8,12 +8,7 @@ public class AiTests
 	{
 		Game game = new Game(Game.Prefs("clr2=1", "tuto=1"), seed: 4);
 		game.Do("tap 1Player\ntap Difficulty3\ntap Select1P\nwait 2.1");
-		string power = null, heal = null;
-		for (int i = 0; i < 5; i++) {
-			string held = game.Part("ItemR" + i, "ItemBlock").containingItemType.ToString();
-			if (held == "Power") power = "ItemR" + i;
-			if (held == "Heal") heal = "ItemL" + i;
-		}
+		string power = game.ItemBlocks("ItemR")[4], heal = game.ItemBlocks("ItemL")[2];
 		game.Do("drag 400 300 300 200\nwait 1\nhit " + power + "\nhit RightCharacter 6 -2.5\nwait 1.2\nwait 1.5");
 		Assert.Contains("object PierceBlock", game.Do("show\nhit " + heal + "\nhit Ground\nwait 1.2"));
 		Assert.Contains("button UI2 (can't tap)", game.Show());
