@@ -17,7 +17,6 @@ public sealed class Game
 	public const string Critical = "drag 400 300 300 200\nwait 1\nhit RightCharacter 6 -2.5\nwait 1.2";
 	/// <summary>The right side's shot, by the AI or the second player, lands on the ground.</summary>
 	public const string AiMisses = "wait 1.5\nhit Ground\nwait 1.2";
-	public const string RightMisses = "drag 300 300 400 200\nwait 1\nhit Ground\nwait 1.2";
 
 	readonly StringWriter output = new StringWriter();
 	readonly Assembly engine;

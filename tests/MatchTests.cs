@@ -11,13 +11,20 @@ public class MatchStartTests
 		string theme = game.Get("Config", "theme").ToString();
 		Assert.Equal("Forest", theme);
 		Assert.NotNull(game.Part("WorldUnderDark", "StageBottom"));
-		Assert.NotNull(game.Part("BackgroundForest", "UnityEngine.SpriteRenderer"));
-		for (int i = 0; i < 5; i++)
-			Assert.Equal(game.Part("ItemL" + i, "ItemBlock").containingItemType, game.Part("ItemR" + i, "ItemBlock").containingItemType);
-		Assert.Equal("RGBA(0.5, 0.5, 0, 0.6)", game.Part("Breakable0", "UnityEngine.SpriteRenderer").color.ToString());
-		Assert.Equal("RGBA(0.5, 0, 0, 0.6)", game.Part("RandomBreakable0", "UnityEngine.SpriteRenderer").color.ToString());
-		Assert.Equal("RGBA(0.6, 0.3, 0.2, 1)", game.Part("Unbreakable0", "UnityEngine.SpriteRenderer").color.ToString());
-		Assert.Equal("RGBA(0.5, 0.5, 0, 0.6)", game.Part("LeftCharacterHp", "UnityEngine.UI.Image").color.ToString());
+		screen = game.Show();
+		Assert.Contains("sprite BackgroundForest", screen);
+		for (int i = 0; i < 5; i++) {
+			string sprite = " itemBlockSprites" + (int)game.Part("ItemL" + i, "ItemBlock").containingItemType + " ";
+			Assert.Contains("sprite ItemL" + i + sprite, screen);
+			Assert.Contains("sprite ItemR" + i + sprite, screen);
+		}
+		Assert.Contains("sprite Breakable0 none RGBA(0.5, 0.5, 0, 0.6)", screen);
+		Assert.Contains("sprite RandomBreakable0 none RGBA(0.5, 0, 0, 0.6)", screen);
+		Assert.Contains("sprite Unbreakable0 none RGBA(0.6, 0.3, 0.2, 1)", screen);
+		Assert.Contains("sprite Bottom0 none RGBA(0.6, 0.3, 0.2, 1)", screen);
+		Assert.Contains("hp LeftCharacter 1.00 RGBA(0.5, 0.5, 0, 0.6)", screen);
+		Assert.Contains("button Pause RGBA(0.5, 0.5, 0, 0.6)", screen);
+		Assert.Contains("music bgm_Forest", screen);
 		Assert.Equal(1.1f, (float)game.Part("LeftCharacter", "CharacterObject").GetCharacterPower(), 3);
 		Assert.Equal(1.5f, (float)game.Part("RightCharacter", "CharacterObject").GetCharacterPower(), 3);
 
@@ -38,18 +45,19 @@ public class ShootingTests
 	public void ADragAimsAndShootsAndHitsBreakBlocksAndHurtCharactersThenTheTurnPasses()
 	{
 		Game game = new Game(Game.Prefs("tuto=1"));
-		game.Do("tap 1Player\ntap Difficulty0\ntap Select1P\nwait 2.1\ndrag 400 300 300 200\nwait 1");
-		Assert.Equal("(653.55, 653.55)", game.Part("Block", "UnityEngine.Rigidbody2D").force.ToString());
-		string screen = game.Do("hit Breakable0\nhit RightCharacter\nshow");
+		string screen = game.Do("tap 1Player\ntap Difficulty0\ntap Select1P\nwait 2.1\ndrag 400 300 300 200\nwait 1\nshow");
+		Assert.Contains("object Block (-5, -1.5) force (653.55, 653.55)", screen);
+		screen = game.Do("hit Breakable0\nhit RightCharacter\nshow");
+		Assert.DoesNotContain("vibrate", screen);
 		Assert.DoesNotContain("object Breakable0 ", screen);
 		Assert.Contains("hp RightCharacter 0.80", screen);
 		Assert.Contains("character RightCharacter TaekwonGirlYellow Die", screen);
 		Assert.Contains("object Block (5, -1.5)", game.Do("wait 1.2\nshow"));
 		game.Do(Game.AiMisses);
 
-		game.Do(Game.Critical);
-		Assert.Contains("hp RightCharacter 0.50", game.Show());
-		Assert.Equal(1, game.Get("UnityEngine.Handheld", "vibrations"));
+		screen = game.Do(Game.Critical + "\nshow");
+		Assert.Contains("vibrate\nsound clip_Hit", screen);
+		Assert.Contains("hp RightCharacter 0.50", screen);
 	}
 }
 
@@ -71,7 +79,7 @@ public class ItemTests
 		string[] slots = game.ItemBlocks("ItemR");
 		PickUp(game, slots[0], slots[4]);
 		PickUp(game, slots[1], slots[3]);
-		Assert.Contains("button UI0\nbutton UI4\nbutton UI1\nbutton UI3\n", game.Show());
+		Assert.Matches("button UI0 .*\nbutton UI4 .*\nbutton UI1 .*\nbutton UI3 ", game.Show());
 
 		game.Do("tap UI0\ndrag 400 300 300 200\nwait 1\nhit RightCharacter");
 		Assert.Contains("hp RightCharacter 0.60", game.Show());

@@ -12,13 +12,13 @@ public class MenuTests
 		Assert.Contains("Vat: 부가세 별도", screen);
 		screen = game.Do("tap Setting\ntap 1Player\nshow");
 		Assert.Contains("Reward0: 10\nReward1: 20\nReward2: 40\nReward3: 60", screen);
-		Assert.Contains("button Difficulty2\n", screen);
+		Assert.Contains("button Difficulty2 RGBA", screen);
 		Assert.Contains("button Difficulty3 (can't tap)", screen);
 		Assert.DoesNotContain("CrazyText", screen);
 
 		screen = new Game(Game.Prefs("clr2=1", "gold=120"), "ja_JP.UTF-8").Do("show\ntap 1Player\nshow");
 		Assert.Contains("Gold: 120", screen);
-		Assert.Contains("button Difficulty3\n", screen);
+		Assert.Contains("button Difficulty3 RGBA", screen);
 		Assert.Contains("CrazyText: Crazy", screen);
 	}
 }
@@ -61,17 +61,21 @@ public class SettingsTests
 		game.Do("tap Setting\ntap Bgm\ntap Sfx\ntap Vibrate\ntap Language");
 		string screen = game.Show();
 		Assert.Contains("BgmOnOff: OFF\nSfxOnOff: OFF\nVibOnOff: OFF\nLanguageName: 한국어", screen);
-		Assert.False(game.Part("SoundManager", "SoundManager").bgmPlayer.isPlaying);
+		Assert.DoesNotContain("music", screen);
 		game.Do("quit");
 
 		game = new Game(game.prefs);
 		screen = game.Do("tap Setting\nshow");
 		Assert.Contains("BgmOnOff: OFF\nSfxOnOff: OFF\nVibOnOff: OFF\nLanguageName: 한국어", screen);
-		Assert.False(game.Part("SoundManager", "SoundManager").bgmPlayer.isPlaying);
+		Assert.DoesNotContain("music", screen);
 		screen = game.Do("tap Bgm\ntap Language\ntap Language\nshow");
 		Assert.Contains("BgmOnOff: ON", screen);
 		Assert.Contains("LanguageName: English", screen);
-		Assert.True(game.Part("SoundManager", "SoundManager").bgmPlayer.isPlaying);
+		Assert.Contains("music bgm_Main", screen);
+		screen = game.Do("tap Setting\ntap 1Player\ntap Difficulty0\ntap Select1P\n" + Game.Tutorial + "\n" + Game.Critical);
+		Assert.Contains("hp RightCharacter 0.70", game.Show());
+		Assert.DoesNotContain("sound clip", screen);
+		Assert.DoesNotContain("vibrate", screen);
 	}
 }
 
@@ -105,7 +109,7 @@ public class ShopTests
 		Game game = new Game();
 		string screen = game.Do("tap Shop\nshow");
 		Assert.Contains("Vat: VAT Excluded", screen);
-		Assert.Contains("button ShowAd\n", screen);
+		Assert.Contains("button ShowAd RGBA", screen);
 		screen = game.Do("tap ShowAd\nwait 2\nshow");
 		Assert.Contains("Gold: 50", screen);
 		Assert.Contains("AdTimer: 00:58", screen);
@@ -116,7 +120,7 @@ public class ShopTests
 		Assert.Contains("button ShowAd (can't tap)", screen);
 		Assert.Contains("AdTimer: 00:43", screen);
 		screen = game.Do("wait 43\nshow");
-		Assert.Contains("button ShowAd\n", screen);
+		Assert.Contains("button ShowAd RGBA", screen);
 		Assert.Contains("Gold: 100", game.Do("tap ShowAd\nshow"));
 	}
 
@@ -149,7 +153,7 @@ public class LockTests
 		Assert.Contains("button Hard_Gold", screen);
 		Assert.Contains("HardTimer: 03:55", game.Do("wait 65\nshow"));
 		screen = game.Do("tap Hard_Gold\nshow");
-		Assert.Contains("button Difficulty2\n", screen);
+		Assert.Contains("button Difficulty2 RGBA", screen);
 		Assert.DoesNotContain("HardTimer", screen);
 		Assert.Equal(250, game.Gold);
 
@@ -159,7 +163,7 @@ public class LockTests
 		Assert.Contains("CrazyTimer: 05:00", screen);
 		Assert.Contains("button Difficulty3 (can't tap)", screen);
 		screen = game.Do("tap Crazy_Video\nshow");
-		Assert.Contains("button Difficulty3\n", screen);
+		Assert.Contains("button Difficulty3 RGBA", screen);
 		Assert.Equal(250, game.Gold);
 	}
 }

@@ -55,7 +55,7 @@ public class AdRuleTests
 		Assert.Contains("통신연결 오류 또는 하루 시청횟수 초과", game.Do("tap Shop\ntap ShowAd"));
 		game.Call("UnityEngine.Advertisements.Advertisement", "SetReadyForTest", true);
 		game.Call("UnityEngine.Advertisements.Advertisement", "SetResultForTest", "Skipped");
-		Assert.Contains("button ShowAd\n", game.Do("tap ShowAd\nshow"));
+		Assert.Contains("button ShowAd RGBA", game.Do("tap ShowAd\nshow"));
 		Assert.Equal(0, game.Gold);
 	}
 }
@@ -92,20 +92,14 @@ public class ItemRuleTests
 
 public class DragRuleTests
 {
-	static string Force(Game game) { return game.Part("Block", "UnityEngine.Rigidbody2D").force.ToString(); }
-
 	[Fact]
 	public void ADragNeverAimsBackwardOrDownIsCutToSevenAndOneOrLessIsIgnored()
 	{
 		Game game = new Game(Game.Prefs("tuto=1"));
 		game.Do("tap 2Players\nwait 0.3\ntap Select2P\ntap Select1P\nwait 2.1");
-		game.Do("drag 100 300 400 300\nwait 1\ndrag 400 300 380 290\nwait 1");
-		Assert.Equal("(0, 0)", Force(game));
-		Assert.Equal(0f, (float)game.Part("Block", "UnityEngine.Rigidbody2D").gravityScale);
-		game.Do("drag 400 100 100 400\nwait 1");
-		Assert.Equal("(1200, 0)", Force(game));
-		game.Do("hit Ground\nwait 1.2\ndrag 300 300 200 200\nwait 1");
-		Assert.Equal("(0, 800)", Force(game));
+		Assert.Contains("object Block (-5, -1.5)\n", game.Do("drag 100 300 400 300\nwait 1\ndrag 400 300 380 290\nwait 1\nshow"));
+		Assert.Contains("force (1200, 0)", game.Do("drag 400 100 100 400\nwait 1\nshow"));
+		Assert.Contains("force (0, 800)", game.Do("hit Ground\nwait 1.2\ndrag 1000 300 900 200\nwait 1\nshow"));
 	}
 }
 
@@ -117,7 +111,7 @@ public class GoldRuleTests
 		Game game = new Game(Game.Prefs("gold=99", "clr2=1", "tuto=1"));
 		string screen = game.Do("tap Skin\ntap PurchaseSkin1\nshow");
 		Assert.Contains("Price1: 300", screen);
-		Assert.Contains("button PurchaseSkin1\n", screen);
+		Assert.Contains("button PurchaseSkin1 RGBA", screen);
 		game.Do("tap Setting\ntap 1Player\ntap Difficulty2\ntap Select1P\nwait 1\ntap Pause\ntap MainMenu\ntap 1Player\ntap Hard_Gold");
 		screen = game.Show();
 		Assert.Contains("button Difficulty2 (can't tap)", screen);

@@ -13,6 +13,9 @@ public class SelectTests
 		Assert.Contains("button 1PLeft", screen);
 		Assert.DoesNotContain("2PLeft", screen);
 		Assert.DoesNotContain("Select2P", screen);
+		Assert.Equal("Desert", game.Get("Config", "theme").ToString());
+		Assert.Contains("sprite Background bgSprites0 ", screen);
+		Assert.Contains("button Select1P RGBA(0.7, 0.8, 0.5, 0.5)", screen);
 		Assert.Contains("== Ingame", game.Do("tap Select1P\nshow"));
 		Assert.Equal("Normal", game.Get("Config", "stageType").ToString());
 	}

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class AiTests
@@ -40,13 +41,14 @@ public class TwoPlayerTests
 		Assert.NotNull(game.Part("LeftBlocker", "UnityEngine.UI.Image"));
 
 		string item = "UI" + (int)game.Part("ItemL0", "ItemBlock").containingItemType;
-		game.Do("drag 300 300 400 200\nwait 1\nhit ItemL0\nhit LeftCharacter\nwait 1.2");
+		Assert.Contains("object Block (5, -1.5)\n", game.Do("drag 300 300 400 200\nwait 1\nshow"));
+		game.Do("drag 1000 300 1100 200\nwait 1\nhit ItemL0\nhit LeftCharacter\nwait 1.2");
 		screen = game.Show();
 		Assert.Contains("hp LeftCharacter 0.80", screen);
 		Assert.Contains("object Block (-5, -1.5)", screen);
 		Assert.Contains("button " + item + " (can't tap)", screen);
 		Assert.Equal("(580, 280)", game.Part(item, "UnityEngine.RectTransform").anchoredPosition.ToString());
-		Assert.Contains("button " + item + "\n", game.Do("drag 400 300 300 200\nwait 1\nhit Ground\nwait 1.2\nshow"));
+		Assert.Contains("button " + item + " RGBA", game.Do("drag 400 300 300 200\nwait 1\nhit Ground\nwait 1.2\nshow"));
 	}
 }
 
@@ -62,6 +64,7 @@ public class MatchEndTests
 		string screen = game.Do("tap 1Player\ntap Difficulty0\ntap Select1P\nwait 2.1\n" + Win + "\nshow");
 		Assert.Contains("LeftMsgText: Yes! I won!\nRightMsgText: No way...", screen);
 		Assert.Contains("EndText: 1st Win Bonus!", screen);
+		Assert.Contains("hp RightCharacter 0.00", screen);
 		Assert.Contains("EndGold: 50", screen);
 		Assert.Contains("AdReward: 50", screen);
 		Assert.Equal(50, game.Gold);
@@ -110,7 +113,7 @@ public class ProgressTests
 		string screen = game.Do("show\ntap 1Player\nshow");
 		Assert.Contains("Gold: 50", screen);
 		Assert.Contains("HardTimer: 04:50", screen);
-		Assert.Contains("button Difficulty3\n", screen);
+		Assert.Contains("button Difficulty3 RGBA", screen);
 	}
 }
 
@@ -151,10 +154,8 @@ public class DecoTests
 	{
 		Game game = new Game();
 		HashSet<string> seen = new HashSet<string>();
-		for (int i = 0; i < 30; i++) {
-			game.Do("tap ChangeRandom");
-			seen.Add(game.Part("DecoCharacter", "UnityEngine.SpriteRenderer").sprite.name);
-		}
+		for (int i = 0; i < 30; i++)
+			seen.Add(Regex.Match(game.Do("tap ChangeRandom\nshow"), "sprite DecoCharacter (\\w+)").Groups[1].Value);
 		Assert.Equal(new HashSet<string> { "randomSprite0", "randomSprite1", "randomSprite2", "randomSprite3" }, seen);
 	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for Unity's built-in components and assets. Nothing is drawn, played, animated or
-// simulated: each keeps what the scripts set and play so the host can show it.
+// simulated: each keeps what the scripts set and play so the host can show it, and a sound that
+// starts is printed.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -44,7 +45,12 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool isPlaying { get; private set; }
 
-		public void Play() { isPlaying = true; }
+		/// <summary>Prints what starts playing, as a device would make it heard.</summary>
+		public void Play()
+		{
+			isPlaying = true;
+			Engine.log("sound " + clip);
+		}
 		public void Stop() { isPlaying = false; }
 	}
 

@@ -159,5 +159,7 @@ namespace UnityEngine
 	public class RectTransform : Transform
 	{
 		public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = value; } }
+		/// <summary>Host: the screen pixels it covers, when it stops touches; none by default.</summary>
+		public Rect screenArea;
 	}
 }

@@ -118,8 +118,8 @@ namespace UnityEngine
 
 	public static class Handheld
 	{
-		public static int vibrations { get; private set; }
-		public static void Vibrate() { vibrations++; }
+		/// <summary>Prints it, as a device would make it felt.</summary>
+		public static void Vibrate() { Engine.log("vibrate"); }
 	}
 
 	public static class Random

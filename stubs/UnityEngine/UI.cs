@@ -58,7 +58,9 @@ namespace UnityEngine.UI
 	public class Image : Graphic
 	{
 		public Sprite sprite;
-		public float fillAmount = 1f;
+		[SerializeField] float m_FillAmount = 1f;
+		/// <summary>Kept between 0 and 1, as the engine keeps it.</summary>
+		public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
 	}
 
 	public class Button : Behaviour
@@ -77,8 +79,16 @@ namespace UnityEngine.EventSystems
 	{
 		public static EventSystem current = new EventSystem();
 
-		/// <summary>Always false: taps on buttons come through the host's tap command.</summary>
-		public bool IsPointerOverGameObject(int pointerId) { return false; }
+		/// <summary>Whether the first touch is over an active UI object that covers a screen area;
+		/// taps on buttons come through the host's tap command.</summary>
+		public bool IsPointerOverGameObject(int pointerId)
+		{
+			if (Input.touchCount == 0) return false;
+			foreach (GameObject root in Engine.Roots())
+				foreach (RectTransform t in root.GetComponentsInChildren<RectTransform>())
+					if (t.gameObject.activeInHierarchy && t.screenArea.Contains(Input.GetTouch(0).position)) return true;
+			return false;
+		}
 	}
 }
 

@@ -154,13 +154,19 @@ public class Host
 		foreach (HidablePanel p in AllVisible<HidablePanel>())
 			output.WriteLine("panel " + p.name);
 		foreach (Button b in AllVisible<Button>())
-			output.WriteLine("button " + b.name + (b.interactable && !Covered(b.transform) ? "" : " (can't tap)"));
+			output.WriteLine("button " + b.name + (b.interactable && !Covered(b.transform) ? "" : " (can't tap)") + " " + b.GetComponent<Image>().color);
 		foreach (CharacterObject c in AllVisible<CharacterObject>())
-			output.WriteLine("hp " + c.name + " " + c.hpBar.fillAmount.ToString("0.00"));
+			output.WriteLine("hp " + c.name + " " + c.hpBar.fillAmount.ToString("0.00") + " " + c.hpBar.color);
 		foreach (Animator a in AllVisible<Animator>())
 			if (a.runtimeAnimatorController != null)
 				output.WriteLine("character " + a.name + " " + a.runtimeAnimatorController.name + " " + (a.state ?? "-"));
-		foreach (Collider2D c in AllVisible<Collider2D>())
-			output.WriteLine("object " + c.name + " " + (Vector2)c.transform.position);
+		foreach (Collider2D c in AllVisible<Collider2D>()) {
+			Rigidbody2D body = c.GetComponent<Rigidbody2D>();
+			output.WriteLine("object " + c.name + " " + (Vector2)c.transform.position + (body != null && body.gravityScale > 0f ? " force " + body.force : ""));
+		}
+		foreach (SpriteRenderer r in AllVisible<SpriteRenderer>())
+			output.WriteLine("sprite " + r.name + " " + (r.sprite ? r.sprite.name : "none") + " " + r.color);
+		if (SoundManager.instance != null && SoundManager.instance.bgmPlayer.isPlaying)
+			output.WriteLine("music " + SoundManager.instance.bgmPlayer.clip);
 	}
 }

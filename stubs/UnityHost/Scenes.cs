@@ -291,12 +291,14 @@ public static class Scenes
 			game.prefabItemUIs[i] = Prefab(ui);
 		}
 		game.img_Pause = Tap("Pause", canvas, game, "OnClickPause").GetComponent<Image>();
-		// Each blocker shades the idle player's half of the screen.
+		// Each blocker covers the idle player's half of the 1280 × 720 pixel screen.
 		game.leftBlocker = Ui("LeftBlocker", canvas);
 		game.leftBlocker.AddComponent<Image>();
+		((RectTransform)game.leftBlocker.transform).screenArea = new Rect(0f, 0f, 640f, 720f);
 		game.leftBlocker.SetActive(false);
 		game.rightBlocker = Ui("RightBlocker", canvas);
 		game.rightBlocker.AddComponent<Image>();
+		((RectTransform)game.rightBlocker.transform).screenArea = new Rect(640f, 0f, 640f, 720f);
 		game.rightBlocker.SetActive(false);
 		game.leftMsg = Ui("LeftMsg", canvas);
 		game.txt_LeftMsg = Label("LeftMsgText", game.leftMsg.transform);
