@@ -69,10 +69,8 @@ namespace UnityEngine
 		{
 			get
 			{
-				foreach (GameObject go in Engine.Roots())
-					foreach (Camera c in go.GetComponentsInChildren<Camera>())
-						if (c.gameObject.activeInHierarchy) return c;
-				return null;
+				List<Camera> cameras = Engine.Active<Camera>();
+				return cameras.Count > 0 ? cameras[0] : null;
 			}
 		}
 	}

@@ -84,10 +84,7 @@ namespace UnityEngine.EventSystems
 		public bool IsPointerOverGameObject(int pointerId)
 		{
 			if (Input.touchCount == 0) return false;
-			foreach (GameObject root in Engine.Roots())
-				foreach (RectTransform t in root.GetComponentsInChildren<RectTransform>())
-					if (t.gameObject.activeInHierarchy && t.screenArea.Contains(Input.GetTouch(0).position)) return true;
-			return false;
+			return Engine.Active<RectTransform>().Exists(t => t.screenArea.Contains(Input.GetTouch(0).position));
 		}
 	}
 }

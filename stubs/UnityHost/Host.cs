@@ -96,10 +96,8 @@ public class Host
 	/// <summary>The first active object of that name in the scene.</summary>
 	public GameObject Find(string name)
 	{
-		foreach (GameObject root in Engine.Roots())
-			foreach (Transform t in root.GetComponentsInChildren<Transform>())
-				if (t.name == name && t.gameObject.activeInHierarchy) return t.gameObject;
-		return null;
+		Transform found = Engine.Active<Transform>().Find(t => t.name == name);
+		return found != null ? found.gameObject : null;
 	}
 
 	/// <summary>A button can be tapped when it is on screen, interactable and not covered.</summary>
