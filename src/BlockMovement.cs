@@ -59,7 +59,7 @@ public class BlockMovement : MonoBehaviour
 		// 갑 4칸 기준, 역방향은 2 ~ 1 까지 배회 1 ~ 2
 		while (true) {
 			Vector3 nextPos;
-			for (int i = 0; i < vertices.Length; ++i) {
+			for (int i = 0; i < vertices.Length - 1; ++i) {
 				nextPos = vertices [(i + 1) % vertices.Length];
 				while (true) {
 					timer += Time.deltaTime * timeScale;
@@ -71,8 +71,8 @@ public class BlockMovement : MonoBehaviour
 					yield return null;
 				}
 			}
-			// With 4 vertices, the forward pass lerps 0→1→2→3→0. This pass then lerps 2→1 and 1→0.
-			for (int i = vertices.Length - 2; i > 0; --i) {
+			// With 4 vertices, the forward pass lerps 0→1→2→3. This pass then lerps 3→2, 2→1 and 1→0.
+			for (int i = vertices.Length - 1; i > 0; --i) {
 				nextPos = vertices [(i - 1 + vertices.Length) % vertices.Length];
 				while (true) {
 					timer += Time.deltaTime * timeScale;

@@ -139,7 +139,7 @@ public class MovingBlockTests
 		float[] loop = Path(1, "Loop");
 		float[] pingPong = Path(3, "PingPong");
 		float[] loopExpected = { 0f, 1f, 0f, -1f, 0f };
-		float[] pingPongExpected = { 1f, 0f, -1f, 1f, 1f };
+		float[] pingPongExpected = { 1f, 0f, 0f, 1f, 1f };
 		for (int i = 0; i < loop.Length; i++) {
 			Assert.Equal(loopExpected[i], loop[i], 1);
 			Assert.Equal(pingPongExpected[i], pingPong[i], 1);
