@@ -56,7 +56,7 @@ public class BlockMovement : MonoBehaviour
 	IEnumerator MovementRoutine_PingPong ()
 	{
 		float timer = 0f;
-		// 갑 4칸 기준, 역방향은 2 ~ 1 까지 배회 1 ~ 2
+		// 갑 4칸 기준, 역방향은 3 ~ 0 까지 배회
 		while (true) {
 			Vector3 nextPos;
 			for (int i = 0; i < vertices.Length - 1; ++i) {
