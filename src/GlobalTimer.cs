@@ -8,11 +8,11 @@ public class GlobalTimer : MonoBehaviour
 	/// </summary>
 	static float recentTimeScale = 1f;
 	/// <summary>
-	/// Indexed by (int)TimerID and sized 3, so TimerID values must stay within 0 to 2.
+	/// Indexed by (int)TimerID and sized by TimerID.Count.
 	/// </summary>
-	static bool[] timerIsOn = new bool[3];
-	static float[] adStartTime = new float[3];
-	static int[] remainSecond = new int[3];
+	static bool[] timerIsOn = new bool[(int)TimerID.Count];
+	static float[] adStartTime = new float[(int)TimerID.Count];
+	static int[] remainSecond = new int[(int)TimerID.Count];
 
 
 	public static void SetTimeScale(float scale)
@@ -59,7 +59,7 @@ public class GlobalTimer : MonoBehaviour
 
 	public static void LoadAll ()
 	{
-		for (int i = 0; i < 3; ++i) {
+		for (int i = 0; i < (int)TimerID.Count; ++i) {
 			timerIsOn [i] = PlayerPrefs.GetInt ("tio" + i, 0) == 1 ? true : false;
 			// Time.unscaledTime counts from launch, so a loaded timer counts only time spent in
 			// this run.
@@ -69,7 +69,7 @@ public class GlobalTimer : MonoBehaviour
 	}
 	public static void SaveAll ()
 	{
-		for (int i = 0; i < 3; ++i) {
+		for (int i = 0; i < (int)TimerID.Count; ++i) {
 			PlayerPrefs.SetInt ("tio" + i, timerIsOn [i] ? 1 : 0);
 			remainSecond [i] -= (int)(Time.unscaledTime - adStartTime [i]);
 			PlayerPrefs.SetInt ("trs" + i, remainSecond [i]);

@@ -34,7 +34,7 @@ public class MainMenuSystem : MonoBehaviour
 	public Sprite sprite_Setting;
 	public Sprite sprite_Return;
 
-	public Text[] txt_Cost = new Text[4];
+	public Text[] txt_Cost = new Text[(int)StageType.Count];
 
 	public Button btn_crazy;
 	public GameObject crazyLock;
@@ -400,8 +400,8 @@ public class MainMenuSystem : MonoBehaviour
 	/// </summary>
 	void InitDifficultyReward()
 	{
-		for (int i=0; i<4; ++i) {
-			if (i==3) {
+		for (int i=0; i<(int)StageType.Count; ++i) {
+			if (i==(int)StageType.Crazy) {
 				txt_Cost[i].text = Mathf.Min(Config.stageReward[i] + Config.crazyRewardBonus*PlayerData.ClearCrazyCount, Config.crazyRewardMax).ToString();
 			} else {
 				txt_Cost[i].text = Config.stageReward[i].ToString();

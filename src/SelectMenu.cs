@@ -24,7 +24,7 @@ public class SelectMenu : MonoBehaviour
 	bool player2Ready = false;
 	
 	public SpriteRenderer bgRenderer;
-	public Sprite[] bgSprites = new Sprite[4];
+	public Sprite[] bgSprites = new Sprite[(int)BackGroundTheme.Count];
 	Color themeButtonColor;
 
 
@@ -140,8 +140,8 @@ public class SelectMenu : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Steps backward, wrapping 18 to 0, until an owned skin is found; it loops forever if no skin
-	/// is owned.
+	/// Steps backward, wrapping from 0 to the last CharacterType, until an owned skin is found; it
+	/// loops forever if no skin is owned.
 	/// </summary>
 	public void OnClick1PLeft()
 	{
@@ -149,7 +149,7 @@ public class SelectMenu : MonoBehaviour
 		do {
 			--num;
 			if (num < 0) {
-				num = 18;
+				num = (int)CharacterType.Count - 1;
 			}
 		} while (!PlayerData.HasSkin(num));
 		cType1P = (CharacterType)num;
@@ -158,14 +158,14 @@ public class SelectMenu : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Steps forward with wrap past 18; the limits assume nineteen character types.
+	/// Steps forward, wrapping past the last CharacterType to 0.
 	/// </summary>
 	public void OnClick1PRight()
 	{
 		int num = (int)cType1P;
 		do {
 			++num;
-			if (num >= 19) {
+			if (num >= (int)CharacterType.Count) {
 				num = 0;
 			}
 		} while (!PlayerData.HasSkin(num));
@@ -180,7 +180,7 @@ public class SelectMenu : MonoBehaviour
 		do {
 			--num;
 			if (num < 0) {
-				num = 18;
+				num = (int)CharacterType.Count - 1;
 			}
 		} while (!PlayerData.HasSkin(num));
 		cType2P = (CharacterType)num;
@@ -193,7 +193,7 @@ public class SelectMenu : MonoBehaviour
 		int num = (int)cType2P;
 		do {
 			++num;
-			if (num >= 19) {
+			if (num >= (int)CharacterType.Count) {
 				num = 0;
 			}
 		} while (!PlayerData.HasSkin(num));
@@ -227,7 +227,7 @@ public class SelectMenu : MonoBehaviour
 	/// </summary>
 	void SetBG()
 	{
-		Config.theme = (BackGroundTheme)Random.Range(0, 4);
+		Config.theme = (BackGroundTheme)Random.Range(0, (int)BackGroundTheme.Count);
 
 		bgRenderer.sprite = bgSprites[(int)Config.theme];
 		

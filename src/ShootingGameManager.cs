@@ -23,9 +23,9 @@ public class ShootingGameManager : MonoBehaviour
     public ParticleSystem charHitEffectCritical;
     public ParticleSystem hitEffect;
     public LineRenderer guideLine;
-    public GameObject[] prefabItemBullets = new GameObject[5];
+    public GameObject[] prefabItemBullets = new GameObject[(int)ItemType.Count];
     public GameObject prefabNormalBullet;
-    public CharacterObject[] characters = new CharacterObject[2]; // [0] is left, [1] is right
+    public CharacterObject[] characters = new CharacterObject[(int)TurnType.Count]; // [0] is left, [1] is right
     public GameObject leftBlocker;
     public GameObject rightBlocker;
 
@@ -50,7 +50,7 @@ public class ShootingGameManager : MonoBehaviour
     List<Button> leftItems = new List<Button>();
     List<Button> rightItems = new List<Button>();
 
-    public GameObject[] prefabItemUIs = new GameObject[5];
+    public GameObject[] prefabItemUIs = new GameObject[(int)ItemType.Count];
 
     private Coroutine inputRoutine = null;
 

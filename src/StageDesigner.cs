@@ -5,11 +5,11 @@ public class StageDesigner : MonoBehaviour
 {
     public static StageDesigner instance;
 
-    public Sprite[] itemBlockSprites = new Sprite[5];
+    public Sprite[] itemBlockSprites = new Sprite[(int)ItemType.Count];
     public GameObject[] prefab_WorldUnderBright = new GameObject[1];
     public GameObject[] prefab_WorldUnderDark = new GameObject[1];
     public GameObject[] prefab_WorldOver = new GameObject[1];
-    public GameObject[] prefab_BackGround = new GameObject[4];
+    public GameObject[] prefab_BackGround = new GameObject[(int)BackGroundTheme.Count];
 
     private const int worldType = 1;
 

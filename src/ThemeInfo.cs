@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Singleton palette holder: each array has one entry per BackGroundTheme value, indexed by the
-/// enum's int, so the enum must stay 0..3 in this order.
+/// enum's int.
 /// </summary>
 public class ThemeInfo : MonoBehaviour 
 {
@@ -14,15 +14,14 @@ public class ThemeInfo : MonoBehaviour
 	private ThemeInfo() { }
 
 	/// <summary>
-	/// Four slots, one per theme; adding a theme without growing these arrays makes the getters
-	/// throw IndexOutOfRange.
+	/// One slot per theme; a theme added without a color here gets the default (clear) color.
 	/// </summary>
-	Color[] transparentColorType1 = new Color[4];
-	Color[] transparentColorType2 = new Color[4];
-	Color[] opacityColor = new Color[4];
-	Color[] hpColor = new Color[4];
-	Color[] pauseButtonColor = new Color[4];
-	Color[] selectButtonColor = new Color[4];
+	Color[] transparentColorType1 = new Color[(int)BackGroundTheme.Count];
+	Color[] transparentColorType2 = new Color[(int)BackGroundTheme.Count];
+	Color[] opacityColor = new Color[(int)BackGroundTheme.Count];
+	Color[] hpColor = new Color[(int)BackGroundTheme.Count];
+	Color[] pauseButtonColor = new Color[(int)BackGroundTheme.Count];
+	Color[] selectButtonColor = new Color[(int)BackGroundTheme.Count];
 	
 	void Awake()
 	{
@@ -80,7 +79,7 @@ public class ThemeInfo : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The getters do no range check; a theme cast from an int outside 0..3 throws.
+	/// The getters do no range check; a value that is no theme, such as Count, throws.
 	/// </summary>
 	public Color GetHpColor(BackGroundTheme theme)
 	{
