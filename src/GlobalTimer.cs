@@ -60,7 +60,7 @@ public class GlobalTimer : MonoBehaviour
 	public static void LoadAll ()
 	{
 		for (int i = 0; i < (int)TimerID.Count; ++i) {
-			timerIsOn [i] = PlayerPrefs.GetInt ("tio" + i, 0) == 1 ? true : false;
+			timerIsOn [i] = PlayerPrefs.GetInt ("tio" + i, 0) == 1;
 			// Time.unscaledTime counts from launch, so a loaded timer counts only time spent in
 			// this run.
 			adStartTime [i] = 0f;

@@ -531,7 +531,7 @@ public class ShootingGameManager : MonoBehaviour
         MainMenuSystem.goToDifficulty = true;
         if (Config.stageType == StageType.Hard)
         {
-            // Leaving a Hard or Crazy stage starts that stage's 300-unit ad timer.
+            // Leaving a Hard or Crazy stage starts that stage's 300-second ad timer.
             GlobalTimer.AdTimerStart(TimerID.Hard, 300);
         }
         if (Config.stageType == StageType.Crazy)
@@ -570,8 +570,7 @@ public class ShootingGameManager : MonoBehaviour
         {
             // Gold is only added from the callback, so an ad that is not completed pays nothing.
             // The button is disabled either way.
-            GiveReward gRD = new GiveReward(RewardCallBack);
-            AdSystem.ShowAd(gRD);
+            AdSystem.ShowAd(new GiveReward(RewardCallBack));
         }
         adRewardGoldImage.Play("Spin");
         adRewardButton.interactable = false;
@@ -709,7 +708,7 @@ public class ShootingGameManager : MonoBehaviour
             pos.x = 580 - (index % itemUIsPerLine) * 80;
         }
 
-        pos.y = 280 - ((int)(index / itemUIsPerLine)) * 80;
+        pos.y = 280 - (index / itemUIsPerLine) * 80;
 
         return pos;
     }
@@ -794,22 +793,22 @@ public class ShootingGameManager : MonoBehaviour
         // Setting this keeps the human from tapping items during the AI's turn.
         useItemThisTurn = true;
 
-        Vector3 rendomDirection = Vector3.zero;
+        Vector3 randomDirection = Vector3.zero;
         switch(Config.stageType)
         {
             case StageType.Easy :
                 // The x range is passed high-to-low, so x is always negative, which fires leftward
                 // at the player. Harder stages use narrower, more accurate ranges.
-                rendomDirection = new Vector3(Random.Range(-2.5f, -6.0f), Random.Range(2.5f, 6.0f), 0);
+                randomDirection = new Vector3(Random.Range(-2.5f, -6.0f), Random.Range(2.5f, 6.0f), 0);
                 break;
             case StageType.Normal:
-                rendomDirection = new Vector3(Random.Range(-3.0f, -5.5f), Random.Range(3.0f, 5.5f), 0);
+                randomDirection = new Vector3(Random.Range(-3.0f, -5.5f), Random.Range(3.0f, 5.5f), 0);
                 break;
             case StageType.Hard:
-                rendomDirection = new Vector3(Random.Range(-3.0f, -5.0f), Random.Range(3.0f, 5.0f), 0);
+                randomDirection = new Vector3(Random.Range(-3.0f, -5.0f), Random.Range(3.0f, 5.0f), 0);
                 break;
             case StageType.Crazy:
-                rendomDirection = new Vector3(Random.Range(-3.5f, -4.0f), Random.Range(3.0f, 4.5f), 0);
+                randomDirection = new Vector3(Random.Range(-3.5f, -4.0f), Random.Range(3.0f, 4.5f), 0);
                 // The boss enters rage once, on its first Crazy turn with less than half HP left.
                 if((characters[(int)currentTurn].hpBar.fillAmount < 0.5f) && (!characters[(int)currentTurn].IsRage()))
                 {
@@ -819,7 +818,7 @@ public class ShootingGameManager : MonoBehaviour
                 break;
         }
 
-        StartCoroutine(AIRoutine(rendomDirection));
+        StartCoroutine(AIRoutine(randomDirection));
     }
 
     private IEnumerator AIRoutine(Vector3 directionVector)

@@ -60,8 +60,7 @@ public class ShopPanel : HidablePanel
 	
 	public void OnClickShowAd()
 	{
-		GiveReward callback = new GiveReward(RewardCallback);		
-		AdSystem.ShowAd(callback);					
+		AdSystem.ShowAd(new GiveReward(RewardCallback));
 	}
 
 	/// <summary>
